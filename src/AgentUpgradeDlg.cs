@@ -72,7 +72,15 @@ namespace PreAgentUpgradeChecker
       void mWorker_RunWorkerCompleted( object sender, RunWorkerCompletedEventArgs e )
       {
          mSpinner.Visible = false;
-         this.Hide();
+         if ( apiResult )
+         {
+            this.Hide();
+            return;
+         }
+         mSpinner.Stop();
+         lblStatusDescription.Text = Strings.AgentUpgradeDlg_StatusDescriptionError;
+         mWarningPictureBox.Visible = true;
+         btnRetry.Visible = true;
       }
 
       void mWorker_DoWork( object sender, DoWorkEventArgs e )

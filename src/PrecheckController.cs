@@ -298,9 +298,9 @@ namespace PreAgentUpgradeChecker
       }
       void selectModePage_OnScanTypeChanged(object sender, EventArgs sctype)
       {
-         // ClusterAndHost scans every host, so the host-selection page is skipped; any other type
+         // AllHosts scans every host, so the host-selection page is skipped; any other type
          // reopens it through ResetThread.
-         if (mSelectMogePage.SelectedType == SelectModePage.ScanType.ClusterAndHost)
+         if (mSelectMogePage.SelectedType == SelectModePage.ScanType.AllHosts)
          {
             mSelectedHostsList = mAllHostsList;
             mWizard.SkipPage(mSelectHostsPage);

@@ -193,7 +193,7 @@ namespace PreAgentUpgradeChecker.Wz
             // 
             // pictureBox1
             // 
-            this.pictureBox1.Image = global::PreAgentUpgradeChecker.Wz.Images.Misc_LoginSplash;
+            this.pictureBox1.Image = global::PreAgentUpgradeChecker.Images.Misc_LoginSplash;
             this.pictureBox1.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.pictureBox1.Location = new System.Drawing.Point(3, 3);
             this.pictureBox1.Name = "pictureBox1";
@@ -365,7 +365,7 @@ namespace PreAgentUpgradeChecker.Wz
             this.mWait.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left))); ;
             this.mWait.DitherOffset = 1;
             this.mWait.FrameWidth = 16;
-            this.mWait.Image = global::PreAgentUpgradeChecker.Wz.Images.Misc_Spinner;
+            this.mWait.Image = global::PreAgentUpgradeChecker.Images.Misc_Spinner;
             this.mWait.Location = new System.Drawing.Point(84, 241);
             this.mWait.Name = "mWait";
             this.mWait.NumFrames = 7;

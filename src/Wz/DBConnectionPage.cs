@@ -11,12 +11,8 @@ using VpxClientCommon.WizardFramework;
 using VpxClientCommon.Util;
 
 using PreAgentUpgradeChecker.Data;
-using PreAgentUpgradeChecker.Api.Vpx;
-using PreAgentUpgradeChecker.Api.Public;
-using PreAgentUpgradeChecker.Api.Vpxd;
 using PreAgentUpgradeChecker.Api.VCModel;
 using PreAgentUpgradeChecker.Utils.Registry;
-using PreAgentUpgradeChecker.Wz.Utils;
 using PreAgentUpgradeChecker.Utils.Threading;
 
 namespace PreAgentUpgradeChecker.Wz

@@ -1,0 +1,1 @@
+placeholder signature of the checker stand-in
