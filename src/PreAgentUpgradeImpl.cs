@@ -151,7 +151,7 @@ namespace PreAgentUpgradeChecker
 
       private static string Credentials( string userName, string password )
       {
-         return "UID={" + userName.Replace( "}", "}}" ) + "};PWD={" + password.Replace( "}", "}}" ) + "}";
+         return "UID=" + userName + ";PWD=" + password;
       }
 
       public void ConnectToDb( string dsn, string userName, string password )

@@ -520,6 +520,7 @@ namespace PreAgentUpgradeChecker
          // From here on the tool and its support files are used from TEMP, where CopyOverFiles
          // placed them.
          AgentLocation = System.Environment.GetEnvironmentVariable("TEMP");
+         mDbConnectionPage.AgentLocation = AgentLocation;
 
          // Moved from the vCenterInfo class since I don't want it to have any knowledge
          // of the Agent story.

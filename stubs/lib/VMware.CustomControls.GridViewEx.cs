@@ -303,6 +303,7 @@ namespace VMware.CustomControls.GridViewEx.Controls
             if ( value && mPanel == null ) {
                Control parent = mGrid.Parent;
                mPanel = new Panel();
+               mPanel.Size = new Size( mGrid.Width, mGrid.Height + mBox.Height );
                mPanel.Dock = DockStyle.Fill;
                TableLayoutPanel table = parent as TableLayoutPanel;
                TableLayoutPanelCellPosition cell = table == null ? default( TableLayoutPanelCellPosition ) : table.GetCellPosition( mGrid );

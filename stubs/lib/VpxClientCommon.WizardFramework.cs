@@ -237,7 +237,8 @@ namespace VpxClientCommon.WizardFramework
             return;
          }
          if ( mPages.FindPage( mPages.mCurrent ) == mPages.mThread.Count - 1 ) {
-            DialogResult = DialogResult.OK;
+            // Mono reports a DialogResult close as the user's; an exit call is not redirected.
+            Application.Exit();
          }
          else {
             GoTo( 1 );
