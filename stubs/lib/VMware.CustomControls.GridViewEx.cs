@@ -39,14 +39,35 @@ namespace VMware.CustomControls.GridViewEx
       }
 
       /// <summary>
-      /// A tick is committed at once, so the bound item holds it when the dirty event is raised.
+      /// A tick is pushed to the bound item at once and the dirty-state event raised, as a page
+      /// that rechecks its selection on that event expects (Mono marks no tick box dirty).
       /// </summary>
-      protected override void OnCurrentCellDirtyStateChanged( EventArgs e )
+      protected override void OnCellMouseUp( DataGridViewCellMouseEventArgs e )
       {
-         if ( IsCurrentCellDirty && CurrentCell is DataGridViewCheckBoxCell ) {
-            CommitEdit( DataGridViewDataErrorContexts.Commit );
+         base.OnCellMouseUp( e );
+         if ( e.RowIndex < 0 || e.ColumnIndex < 0 || IsCellGroupHeaderCell( e.RowIndex ) ||
+              !( this[e.ColumnIndex, e.RowIndex] is DataGridViewCheckBoxCell ) ) {
+            return;
          }
-         base.OnCurrentCellDirtyStateChanged( e );
+         DataGridViewCell cell = this[e.ColumnIndex, e.RowIndex];
+         object item = Rows[e.RowIndex].DataBoundItem;
+         TypeDescriptor.GetProperties( item )[cell.OwningColumn.DataPropertyName].SetValue( item, cell.EditedFormattedValue );
+         CommitEdit( DataGridViewDataErrorContexts.Commit );
+         OnCurrentCellDirtyStateChanged( EventArgs.Empty );
+         Invalidate();
+      }
+
+      /// <summary>
+      /// Mono changes the selection before it raises a cell's mouse-down, .NET after: here too the
+      /// cell's mouse-down comes first, so it sees the rows selected before the click.
+      /// </summary>
+      protected override void OnMouseDown( MouseEventArgs e )
+      {
+         HitTestInfo hit = HitTest( e.X, e.Y );
+         if ( hit.Type == DataGridViewHitTestType.Cell ) {
+            OnCellMouseDown( new DataGridViewCellMouseEventArgs( hit.ColumnIndex, hit.RowIndex, e.X, e.Y, e ) );
+         }
+         base.OnMouseDown( e );
       }
 
       /// <summary>
