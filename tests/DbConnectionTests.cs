@@ -1,0 +1,109 @@
+using System.IO;
+using PreAgentUpgradeChecker.Utils.DB;
+using PreAgentUpgradeChecker.Wz;
+using VirtualInfrastructure.Utils;
+using VpxClientCommon.WizardFramework;
+using Xunit;
+using static PreAgentUpgradeChecker.Tests.StandIns;
+
+namespace PreAgentUpgradeChecker.Tests
+{
+   public class DbConnectionTests
+   {
+      private DBConnectionPage mPage;
+
+      public DbConnectionTests()
+      {
+         UseFormsContext();
+         mPage = NewPage();
+      }
+
+      private static DBConnectionPage NewPage()
+      {
+         DB64Bit.StartDB64Accessor();
+         PrecheckController controller = new PrecheckController( new CommandLine( new string[0] ) );
+         SetField( typeof( PrecheckController ), "mApi", new PreAgentUpgradeImpl() );
+         PrecheckController.mAllHostsListPublic = null;
+         return Field<DBConnectionPage>( controller, "mDbConnectionPage" );
+      }
+
+      [Fact]
+      public void UserCredentialsConnectAndListTheHosts()
+      {
+         Assert.True( mPage.IsSystemDsn( "64-bit: vcdb" ) && mPage.IsSystemDsn( "64-bit: vcdb_win" ) &&
+                      mPage.IsSystemDsn( "32-bit: vcdb32" ) );
+         mPage.Dsn = "64-bit: vcdb";
+         mPage.UserName = "vcuser";
+         mPage.Password = "vcpassword";
+         Assert.Equal( PageValidationResult.SUCCESS, mPage.ValidateData() );
+         Assert.Equal( 6, PrecheckController.mAllHostsListPublic.Count );
+      }
+
+      [Fact]
+      public void AWrongPasswordOrAMissingFieldFails()
+      {
+         mPage.Dsn = "32-bit: vcdb32";
+         mPage.UserName = "vcuser";
+         mPage.Password = "wrong";
+         Assert.Equal( PageValidationResult.FAILURE, mPage.ValidateData() );
+         Assert.Equal( string.Format( Text( "DBConnectionPage.FailedToConnect" ), "vcuser" ), mPage.StatusText );
+
+         mPage.Dsn = Text( "DBConnectionPage.SelectDsn" );
+         Assert.Equal( PageValidationResult.FAILURE, mPage.ValidateData() );
+         Assert.Equal( Text( "DBConnectionPage.InputValidationFailed" ), mPage.StatusText );
+      }
+
+      [Fact]
+      public void WindowsCredentialsConnectAsThisProcessUser()
+      {
+         mPage.Dsn = "64-bit: vcdb_win";
+         mPage.PopulateWinCredentials();
+         Assert.Equal( PageValidationResult.SUCCESS, mPage.ValidateData() );
+         Assert.Equal( 6, PrecheckController.mAllHostsListPublic.Count );
+      }
+
+      [Fact]
+      public void TheServersStoredCredentialsAreDecryptedWithItsCertificate()
+      {
+         mPage.PopulateVCCredentials();
+         Assert.Equal( "64-bit: vcdb", mPage.Dsn );
+         Assert.NotEqual( "vcpassword", mPage.ActualPassword );
+         Assert.Equal( PageValidationResult.SUCCESS, mPage.ValidateData() );
+      }
+
+      [Fact]
+      public void TheServersDsnRemovedIsReported()
+      {
+         string key = "/etc/mono/registry/LocalMachine/software/odbc/odbc.ini/vcdb";
+         Directory.Move( key, key + ".away" );
+         try
+         {
+            DBConnectionPage page = NewPage();
+            page.PopulateVCCredentials();
+            Assert.Equal( Text( "DBConnectionPage.VCDsnRemoved" ), page.StatusText );
+         }
+         finally
+         {
+            Directory.Move( key + ".away", key );
+         }
+      }
+
+      [Fact]
+      public void AnEmptyHostTableFailsWithTheNoHostsCode()
+      {
+         Sql( "CREATE TABLE hosts_saved AS SELECT * FROM hosts; DELETE FROM hosts;" );
+         try
+         {
+            mPage.Dsn = "64-bit: vcdb";
+            mPage.UserName = "vcuser";
+            mPage.Password = "vcpassword";
+            Assert.Equal( PageValidationResult.FAILURE, mPage.ValidateData() );
+            Assert.Equal( PrecheckController.RCODE_TOOL_NOHOSTS, PrecheckController.mCurrentReturnCodePublic );
+         }
+         finally
+         {
+            Sql( "INSERT INTO hosts SELECT * FROM hosts_saved; DROP TABLE hosts_saved;" );
+         }
+      }
+   }
+}
