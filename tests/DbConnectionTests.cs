@@ -24,7 +24,9 @@ namespace PreAgentUpgradeChecker.Tests
          PrecheckController controller = new PrecheckController( new CommandLine( new string[0] ) );
          SetField( typeof( PrecheckController ), "mApi", new PreAgentUpgradeImpl() );
          PrecheckController.mAllHostsListPublic = null;
-         return Field<DBConnectionPage>( controller, "mDbConnectionPage" );
+         DBConnectionPage page = Field<DBConnectionPage>( controller, "mDbConnectionPage" );
+         Call( controller, "SelectDBConnection_PageActive", page, null );
+         return page;
       }
 
       [Fact]

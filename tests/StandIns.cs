@@ -15,7 +15,8 @@ namespace PreAgentUpgradeChecker.Tests
 {
    /// <summary>
    /// Starts the hosts stand-in and the update source (stubs/setup has prepared the database, the
-   /// DSNs and the registry) and fetches the checker's files into a folder of their own.
+   /// DSNs and the registry) and copies the checker's files into TEMP, a folder of their own, as
+   /// the program does at its start.
    /// </summary>
    public class StandIns : IDisposable
    {
@@ -32,6 +33,10 @@ namespace PreAgentUpgradeChecker.Tests
          WaitForPort( "127.0.0.2", 18902 );
          WaitForPort( "127.0.0.1", 8631 );
          Directory.CreateDirectory( Location );
+         Environment.SetEnvironmentVariable( "TEMP", Location );
+         PrecheckController controller = new PrecheckController( new VirtualInfrastructure.Utils.CommandLine( new string[0] ) );
+         controller.AgentLocation = Path.Combine( Root, "stubs", "checker" );
+         Call( controller, "CopyOverFiles" );
       }
 
       private static string FindRoot()

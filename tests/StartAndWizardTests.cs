@@ -18,11 +18,14 @@ namespace PreAgentUpgradeChecker.Tests
       }
 
       [Fact]
-      public void UpdateFetchesTheCheckerFilesAndLoadFailsWithoutTheLocaleDescriptions()
+      public void StartCopiesAndUpdatesTheCheckerFilesAndLoadFailsWithoutTheLocaleDescriptions()
       {
+         foreach ( string file in PreAgentUpgradeImpl.CheckerFiles( "en_us" ) )
+         {
+            Assert.True( File.Exists( Path.Combine( mStandIns.Location, file ) ) );
+         }
          PreAgentUpgradeImpl api = new PreAgentUpgradeImpl();
          Assert.True( api.GetLatestVersion( mStandIns.Location, "en_us" ) );
-         Assert.True( File.Exists( Path.Combine( mStandIns.Location, "vmware-agentupgradechecker" ) ) );
          api.Init( mStandIns.Location, "en_us" );
          api.Load();
 

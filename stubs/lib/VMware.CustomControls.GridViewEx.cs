@@ -309,6 +309,7 @@ namespace VMware.CustomControls.GridViewEx.Controls
       {
          mGrid = grid;
          mFilter = filter;
+         mBox.Name = "filterBox";
          mBox.Dock = DockStyle.Top;
          mBox.TextChanged += delegate { mFilter.FilterText = mBox.Text; };
       }
