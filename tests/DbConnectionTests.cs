@@ -42,6 +42,16 @@ namespace PreAgentUpgradeChecker.Tests
       }
 
       [Fact]
+      public void APasswordFromTheCommandLineIsTheOneSentNotThePlaceholder()
+      {
+         mPage.Dsn = "64-bit: vcdb";
+         mPage.UserName = "vcuser";
+         mPage.ActualPassword = "vcpassword";
+         mPage.Password = Text( "DBConnectionPage.DummyPassword" );
+         Assert.Equal( PageValidationResult.SUCCESS, mPage.ValidateData() );
+      }
+
+      [Fact]
       public void AWrongPasswordOrAMissingFieldFails()
       {
          mPage.Dsn = "32-bit: vcdb32";

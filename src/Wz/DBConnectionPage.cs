@@ -304,7 +304,7 @@ namespace PreAgentUpgradeChecker.Wz
          if ( IsWinAuthDsn( DBConnectionInfo.DbDsn ) == false )
          {
             DBConnectionInfo.DbUserName = UserName.Trim();
-            if ( UseVCLogon == true )
+            if ( UseVCLogon == true || Password == Strings.DBConnectionPage_DummyPassword )
             {
                DBConnectionInfo.DbPassword = ActualPassword;
             }
