@@ -89,16 +89,12 @@ namespace VpxClientCommon.WizardFramework
       }
 
       /// <summary>
-      /// Makes target the current page; a page outside the thread is added after the current one,
-      /// and with isLoop the pages between are left out of the way back.
+      /// Makes target the current page; a page outside the thread is added after the current one.
       /// </summary>
       public void JumpTo( TocWzPage target, bool isLoop )
       {
          if ( !mThread.Contains( target ) ) {
             mThread.Insert( mThread.IndexOf( mCurrent ) + 1, target );
-         }
-         if ( isLoop && mCurrent != null && mThread.IndexOf( mCurrent ) < mThread.IndexOf( target ) ) {
-            Rethread( mCurrent, target );
          }
          mCurrent = target;
       }
