@@ -187,7 +187,6 @@ namespace VpxClientCommon.WizardFramework
             TreeNode node = tocTOC.Nodes.Add( page.mTocEntry );
             if ( page == mPages.mCurrent ) {
                node.NodeFont = new Font( tocTOC.Font, FontStyle.Bold );
-               node.Text = page.mTocEntry;
             }
          }
          tocTOC.EndUpdate();

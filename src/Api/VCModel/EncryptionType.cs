@@ -9,9 +9,11 @@ namespace PreAgentUpgradeChecker.Api.VCModel
       SSLCerts
    }
 
+   /// <summary>
+   /// How the server logs on to its database; NT is Windows authentication.
+   /// </summary>
    public enum SqlSvrAuthType
    {
-      SQL,
       NT
    }
 }
