@@ -75,12 +75,13 @@ namespace PreAgentUpgradeChecker
       /// </summary>
       public void Load()
       {
-         string[] files = CheckerFiles( mLocale );
-         if ( !File.Exists( PathCombine( mLocation, CHECKER ) ) )
+         string checker = PathCombine( mLocation, CHECKER );
+         if ( !File.Exists( checker ) )
          {
-            throw new FileNotFoundException( "Could not find file '" + PathCombine( mLocation, CHECKER ) + "'." );
+            throw new FileNotFoundException( "Could not find file '" + checker + "'." );
          }
-         foreach ( string line in File.ReadAllLines( PathCombine( mLocation, files[4] ) ) )
+         string descriptions = CheckerFiles( mLocale )[4];
+         foreach ( string line in File.ReadAllLines( PathCombine( mLocation, descriptions ) ) )
          {
             string[] parts = line.Split( new char[] { '\t' }, 2 );
             if ( parts.Length == 2 )
