@@ -52,8 +52,8 @@ namespace PreAgentUpgradeChecker {
          string str;
 
          lock ( _rand ) {
-            // Next(0,3) yields 0 to 2, so the final cluster entry is never chosen.
-            str = clusterList[_rand.Next(0,3)];
+            // The upper bound is exclusive, so any entry of the list can be chosen.
+            str = clusterList[_rand.Next(0,clusterList.Length)];
          }
 
          return str;

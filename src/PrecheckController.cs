@@ -457,7 +457,7 @@ namespace PreAgentUpgradeChecker
             throw new ArgumentException("The url should not contain quotes", "url");
          }
 
-         url.Replace(" ", "%20");
+         url = url.Replace(" ", "%20");
 
          Process p = new Process();
          p.StartInfo.FileName = "rundll32.exe";
@@ -507,13 +507,10 @@ namespace PreAgentUpgradeChecker
 
       public int Run()
       {
-         // Command-line values are read first, so a location given there is the source used by
-         // CopyOverFiles only if later lines keep it.
-         ParseCommandLine();
-
-         // The source for the copy is set to the current directory here, overriding any location
-         // from the command line.
+         // The source for the copy defaults to the current directory; a location given on the
+         // command line replaces it.
          AgentLocation = System.IO.Directory.GetCurrentDirectory();
+         ParseCommandLine();
 
          CopyOverFiles();
 

@@ -122,7 +122,7 @@ namespace PreAgentUpgradeChecker.Tests
       }
 
       [Fact]
-      public void HostPageGroupsByClusterTicksAllButUpgradedAndFilters()
+      public void HostPageGroupsByClusterTicksAllButUpgradedFiltersAndSetsNextOnEachVisit()
       {
          IList<HostInfo> hosts = mApi.GetHostList();
          Host( hosts, "esx04" ).Status = HostStatus.Upgraded;
@@ -143,6 +143,22 @@ namespace PreAgentUpgradeChecker.Tests
             Control<TextBox>( form, "filterBox" ).Text = "esx02";
             Assert.Equal( 2, grid.Rows.Count );
             Assert.Equal( 5, page.Selection.Length );
+            Control<TextBox>( form, "filterBox" ).Text = "zzz";
+            Assert.Equal( 0, grid.Rows.Count );
+            Assert.Equal( 5, page.Selection.Length );
+
+            // The header tick box ticks every host, then clears them; Back leaves Next on, and the
+            // next visit turns it off.
+            Control<TextBox>( form, "filterBox" ).Text = "";
+            DataGridViewCellMouseEventArgs header = new DataGridViewCellMouseEventArgs( 0, -1, 1, 1, new MouseEventArgs( MouseButtons.Left, 1, 1, 1, 0 ) );
+            Call( grid, "OnColumnHeaderMouseClick", header );
+            Assert.Equal( 6, page.Selection.Length );
+            Call( grid, "OnColumnHeaderMouseClick", header );
+            AgentPreUpgradeWz wizard = Field<AgentPreUpgradeWz>( controller, "mWizard" );
+            wizard.NextEnabled = true;
+            page.OnActivate();
+            Assert.Empty( page.Selection );
+            Assert.False( wizard.NextEnabled );
          }
       }
    }

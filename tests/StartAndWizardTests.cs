@@ -1,3 +1,5 @@
+using System;
+using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using PreAgentUpgradeChecker.Wz;
@@ -116,6 +118,51 @@ namespace PreAgentUpgradeChecker.Tests
          Call( controller, "ParseCommandLine" );
          Assert.Equal( Text( "DBconnectionPage.InvalidDsn" ), page.StatusText );
          Assert.Equal( "", page.UserName );
+
+         string[] keys = { "/etc/mono/registry/LocalMachine/software/odbc/odbc.ini",
+                           "/etc/mono/registry/LocalMachine/software/wow6432node/odbc/odbc.ini" };
+         foreach ( string key in keys ) Directory.Move( key, key + ".away" );
+         try
+         {
+            controller = new PrecheckController( new CommandLine( new string[] { "-d", "vcdb", "-u", "vcuser" } ) );
+            page = Field<DBConnectionPage>( controller, "mDbConnectionPage" );
+            Call( controller, "ParseCommandLine" );
+            Assert.Equal( Text( "DBconnectionPage.InvalidDsn" ), page.StatusText );
+            Assert.Equal( Text( "DBConnectionPage.NoDsnDefaultMsg" ), page.Dsn );
+         }
+         finally
+         {
+            foreach ( string key in keys ) Directory.Move( key + ".away", key );
+         }
+      }
+
+      [Fact]
+      public void TheStartCopiesTheCheckerFilesFromTheLocationOnTheCommandLine()
+      {
+         // The update source has no descriptions for the locale xx: only the copy brings them.
+         string location = Path.Combine( mStandIns.Location, "given" );
+         string temp = Path.Combine( mStandIns.Location, "temp" );
+         string descriptions = PreAgentUpgradeImpl.CheckerFiles( "xx" )[4];
+         Directory.CreateDirectory( Path.GetDirectoryName( Path.Combine( location, descriptions ) ) );
+         Directory.CreateDirectory( temp );
+         File.WriteAllText( Path.Combine( location, descriptions ), "E1\tgiven\n" );
+         ProcessStartInfo start = new ProcessStartInfo( "mono", "\"" + Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "PreAgentUpgradeChecker.exe" ) +
+                                                        "\" -l \"" + location + "\" -locale xx" );
+         start.UseShellExecute = false;
+         start.WorkingDirectory = temp;
+         start.EnvironmentVariables["TEMP"] = temp;
+         using ( Process program = Process.Start( start ) )
+         {
+            try
+            {
+               Pump( () => File.Exists( Path.Combine( temp, descriptions ) ) &&
+                           File.ReadAllText( Path.Combine( temp, descriptions ) ).Contains( "given" ) );
+            }
+            finally
+            {
+               program.Kill();
+            }
+         }
       }
    }
 }

@@ -33,7 +33,7 @@ namespace PreAgentUpgradeChecker.Wz
 
       /// <summary>
       /// Index 0 of the combo box always holds a placeholder, either the "select a DSN" prompt or
-      /// the "no DSN" message, so real DSNs start at index 1. The setter searches from index 1 and
+      /// the "no DSN" message, so real DSNs start at index 1. The setter searches the whole list and
       /// falls back to the placeholder when the name is not found.
       /// </summary>
       public string Dsn
@@ -44,7 +44,7 @@ namespace PreAgentUpgradeChecker.Wz
          set
          {
             int indx = -1;
-            if ((indx = dsnComboBox.FindStringExact( value, 1 )) >= 0)
+            if ((indx = dsnComboBox.FindStringExact( value, -1 )) >= 0)
             {
                dsnComboBox.SelectedIndex = indx;
             }
@@ -283,9 +283,9 @@ namespace PreAgentUpgradeChecker.Wz
       public bool IsSystemDsn( string dsn )
       {
          bool isDsn = false;
-         // The search starts at index 1 and requires a result greater than 0, so matching the
+         // The search covers the whole list and requires a result greater than 0, so matching the
          // placeholder text never counts as a DSN.
-         if ( dsnComboBox.FindStringExact( dsn.Trim(), 1 ) > 0 )
+         if ( dsnComboBox.FindStringExact( dsn.Trim(), -1 ) > 0 )
          {
             isDsn = true;
          }

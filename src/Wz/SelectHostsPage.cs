@@ -95,8 +95,7 @@ namespace PreAgentUpgradeChecker.Wz {
 
         private void HostList_CurrentCellDirtyStateChanged(object sender, EventArgs r)
         {
-            // Selection is null when the list is empty, so both null and a zero-length array
-            // disable Next.
+            // Both null and a zero-length array disable Next.
             if (Selection != null && Selection.Length > 0)
                 mWizard.NextEnabled = true;
             else
@@ -169,14 +168,9 @@ namespace PreAgentUpgradeChecker.Wz {
         {
             get
             {
-                // This returns null, not an empty array, when the filtered list has no rows.
-                // Callers must handle both cases.
-                if ((mFilterableHostItemBindingList.Count == 0))
-                    return null;
-
                 List<HostInfo> selectedHostItems = new List<HostInfo>();
                 // Group header rows are skipped, so only HostItem rows are counted. Ticked hosts
-                // hidden by the filter are still included only if this enumerator covers them.
+                // hidden by the filter are included, since this enumerator covers them.
                 IEnumerator items = mFilterableHostItemBindingList.GetEnumeratorForAllItemsWithoutGroupHeaders();
                 while (items.MoveNext())
                 {
@@ -225,17 +219,17 @@ namespace PreAgentUpgradeChecker.Wz {
                 if (mItemsBindingList != null)
                     mItemsBindingList.ResetBindings();
 
-                // Next is set here because changing Selected in code does not raise the grid's
-                // dirty-state event.
-                if (Selection != null && Selection.Length > 0)
-                {
-                    mWizard.NextEnabled = true;                   
-                }
-                else
-                {
-                    mWizard.NextEnabled = false;
-                }
                 mHostsGridView.Sort(this.mStatusCol, ListSortDirection.Descending);
+            }
+            // Next is set on every visit because changing Selected in code does not raise the
+            // grid's dirty-state event.
+            if (Selection != null && Selection.Length > 0)
+            {
+                mWizard.NextEnabled = true;
+            }
+            else
+            {
+                mWizard.NextEnabled = false;
             }
         }
 
