@@ -107,6 +107,8 @@ namespace PreAgentUpgradeChecker
 
       /// <summary>
       /// Fetches the checker's files from the update source into location; false on any failure.
+      /// Each file is fetched whole before it replaces the one at hand, so a failed fetch leaves
+      /// the files at hand as they were.
       /// </summary>
       public bool GetLatestVersion( string location, string locale )
       {
@@ -119,7 +121,7 @@ namespace PreAgentUpgradeChecker
                {
                   string target = PathCombine( location, file );
                   Directory.CreateDirectory( Path.GetDirectoryName( target ) );
-                  client.DownloadFile( new Uri( source, file ), target );
+                  File.WriteAllBytes( target, client.DownloadData( new Uri( source, file ) ) );
                }
             }
             return true;

@@ -34,6 +34,11 @@ namespace PreAgentUpgradeChecker.Tests
          Assert.False( api.GetLatestVersion( mStandIns.Location, "xx" ) );
          api.Init( mStandIns.Location, "xx" );
          Assert.Throws<FileNotFoundException>( () => api.Load() );
+
+         // A failed fetch leaves the files at hand as they were.
+         File.WriteAllText( Path.Combine( mStandIns.Location, PreAgentUpgradeImpl.CheckerFiles( "xx" )[4] ), "E1\tat hand\n" );
+         Assert.False( api.GetLatestVersion( mStandIns.Location, "xx" ) );
+         api.Load();
       }
 
       [Fact]
