@@ -72,7 +72,8 @@ namespace PreAgentUpgradeChecker
       void mWorker_RunWorkerCompleted( object sender, RunWorkerCompletedEventArgs e )
       {
          mSpinner.Visible = false;
-         if ( apiResult )
+         // A fetch that threw failed as much as one that returned false.
+         if ( apiResult && e.Error == null )
          {
             this.Hide();
             return;

@@ -219,6 +219,7 @@ namespace PreAgentUpgradeChecker
          catch (Exception e)
          {
             Global.Log.Trace(e);
+            Dialogs.ShowException(e);
          }
       }
       /// <summary>
@@ -472,6 +473,10 @@ namespace PreAgentUpgradeChecker
             Log.Trace("Error openning Url: " + url, Log.TraceType.Forced);
             Dialogs.ShowException(x);
             return;
+         }
+         finally
+         {
+            p.Dispose();
          }
       }
 

@@ -193,8 +193,6 @@ namespace PreAgentUpgradeChecker {
 
       private void OnStatusChanged() {
 
-         // Done is checked only inside this branch, so with no StatusChanged subscriber Done never
-         // fires.
          if ( null != m_StatusChanged ) {
             try {
                m_StatusChanged( mLastHostChecked, mNumCompleted, mNumPass, mNumFail );
@@ -204,19 +202,19 @@ namespace PreAgentUpgradeChecker {
                // counting or the Done check.
                Dialogs.ShowException( ex );
             }
+         }
 
-            // Done fires once, when the count equals the list size; a list changed during a run
-            // can make them never match.
-            if ( mNumCompleted == mHostInfoList.Count ) {
-               if ( mStarted ) {
-                  mStarted = false;
-                  if ( null != m_Done ) {
-                     try {
-                        m_Done( this, null );
-                     }
-                     catch ( Exception ex ) {
-                        Dialogs.ShowException( ex );
-                     }
+         // Done fires once, when the count equals the list size; a list changed during a run
+         // can make them never match.
+         if ( mNumCompleted == mHostInfoList.Count ) {
+            if ( mStarted ) {
+               mStarted = false;
+               if ( null != m_Done ) {
+                  try {
+                     m_Done( this, null );
+                  }
+                  catch ( Exception ex ) {
+                     Dialogs.ShowException( ex );
                   }
                }
             }

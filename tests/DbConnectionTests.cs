@@ -1,5 +1,7 @@
 using System.IO;
+using System.Threading;
 using PreAgentUpgradeChecker.Utils.DB;
+using PreAgentUpgradeChecker.Utils.Threading;
 using PreAgentUpgradeChecker.Wz;
 using VirtualInfrastructure.Utils;
 using VpxClientCommon.WizardFramework;
@@ -37,8 +39,24 @@ namespace PreAgentUpgradeChecker.Tests
          mPage.Dsn = "64-bit: vcdb";
          mPage.UserName = "vcuser";
          mPage.Password = "vcpassword";
+         // A signal left by an earlier attempt's worker does not end this attempt's wait.
+         DBConnectionPage.loginLock.Set();
          Assert.Equal( PageValidationResult.SUCCESS, mPage.ValidateData() );
          Assert.Equal( 6, PrecheckController.mAllHostsListPublic.Count );
+      }
+
+      [Fact]
+      public void TheConnectWorkersResultOrErrorReachesItsCallback()
+      {
+         SynchronizationContext.SetSynchronizationContext( new SynchronizationContext() );
+         AutoResetEvent finished = new AutoResetEvent( false );
+         object state = null;
+         ThreadOps.RunAsync( () => 42, s => state = s, finished );
+         Assert.True( finished.WaitOne( 10000 ) );
+         Assert.Equal( 42, state );
+         ThreadOps.RunAsync( () => { throw new IOException( "refused" ); }, s => { state = s; finished.Set(); } );
+         Assert.True( finished.WaitOne( 10000 ) );
+         Assert.IsType<IOException>( state );
       }
 
       [Fact]

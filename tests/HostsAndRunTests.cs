@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -81,6 +82,16 @@ namespace PreAgentUpgradeChecker.Tests
          refused.Password = "wrong";
          mApi.RunPrecheck( refused );
          Assert.Equal( HostStatus.ConnectionFail, refused.Status );
+
+         // Done ends a run, so that another may start, with no StatusChanged handler too.
+         PrecheckRunner runner = new PrecheckRunner( mApi, new List<HostInfo> { Host( hosts, "esx01" ) }, mStandIns.Location );
+         int done = 0;
+         runner.Done += delegate { done++; };
+         runner.Run();
+         Pump( () => done == 1 );
+         runner.Reset();
+         runner.Run();
+         Pump( () => done == 2 );
       }
 
       [Fact]
@@ -157,6 +168,18 @@ namespace PreAgentUpgradeChecker.Tests
             AgentPreUpgradeWz wizard = Field<AgentPreUpgradeWz>( controller, "mWizard" );
             wizard.NextEnabled = true;
             page.OnActivate();
+            Assert.Empty( page.Selection );
+            Assert.False( wizard.NextEnabled );
+
+            // Ticking the first host, then unticking it, sets Next from the tick just made. Mono
+            // raises a click between the button's down and up.
+            Rectangle box = grid.GetCellDisplayRectangle( 0, 1, false );
+            MouseEventArgs click = new MouseEventArgs( MouseButtons.Left, 1, box.X + box.Width / 2, box.Y + box.Height / 2, 0 );
+            Action tick = () => { Call( grid, "OnMouseDown", click ); Call( grid, "OnMouseClick", click ); Call( grid, "OnMouseUp", click ); };
+            tick();
+            Assert.Single( page.Selection );
+            Assert.True( wizard.NextEnabled );
+            tick();
             Assert.Empty( page.Selection );
             Assert.False( wizard.NextEnabled );
          }

@@ -127,6 +127,33 @@ namespace PreAgentUpgradeChecker.Tests
          Assert.True( condition() );
       }
 
+      /// <summary>
+      /// Runs the action while a timer closes each message box it shows; true when one was shown.
+      /// </summary>
+      public static bool Dismiss( Action action )
+      {
+         bool shown = false;
+         using ( System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer() )
+         {
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+               foreach ( Form form in Application.OpenForms )
+               {
+                  if ( form.GetType().Name == "MessageBoxForm" )
+                  {
+                     shown = true;
+                     form.Close();
+                     return;
+                  }
+               }
+            };
+            timer.Start();
+            action();
+         }
+         return shown;
+      }
+
       public static void UseFormsContext()
       {
          SynchronizationContext.SetSynchronizationContext( new WindowsFormsSynchronizationContext() );

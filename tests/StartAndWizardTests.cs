@@ -39,6 +39,11 @@ namespace PreAgentUpgradeChecker.Tests
          File.WriteAllText( Path.Combine( mStandIns.Location, PreAgentUpgradeImpl.CheckerFiles( "xx" )[4] ), "E1\tat hand\n" );
          Assert.False( api.GetLatestVersion( mStandIns.Location, "xx" ) );
          api.Load();
+
+         // A copy that fails is shown, not only logged.
+         PrecheckController controller = new PrecheckController( new CommandLine( new string[0] ) );
+         controller.AgentLocation = Path.Combine( mStandIns.Location, "missing" );
+         Assert.True( Dismiss( () => Call( controller, "CopyOverFiles" ) ) );
       }
 
       [Fact]

@@ -319,6 +319,9 @@ namespace PreAgentUpgradeChecker.Wz
             return PageValidationResult.FAILURE;
          }
 
+         // Each attempt has its own result, so a worker left from a timed-out attempt can't pass
+         // this one as connected.
+         PageValidationResult connectResult = PageValidationResult.FAILURE;
          RunItemDelegate connectOp = delegate
          {
             PrecheckController.mApiPublic.Init( precheckLocation, PrecheckController.Locale );
@@ -349,18 +352,20 @@ namespace PreAgentUpgradeChecker.Wz
             }
             // SUCCESS is set only after a connect call returns without throwing. A failed connect
             // therefore leaves FAILURE in place for the check after the wait.
-            validationState = PageValidationResult.SUCCESS;
+            connectResult = PageValidationResult.SUCCESS;
             return null;
          };
 
          EnableControls( false, false, true );
 
-         // The connect delegate runs on another thread and signals loginLock when it finishes.
-         // This UI thread blocks for up to 60 seconds. If the wait times out or the delegate
-         // throws, validationState stays FAILURE because it was reset at the top of this method.
+         // The connect delegate runs on another thread and signals loginLock, a new event for each
+         // attempt, when it finishes. This UI thread blocks for up to 60 seconds. If the wait times
+         // out or the delegate throws, connectResult stays FAILURE.
+         loginLock = new AutoResetEvent( false );
          ThreadOps.RunAsync( connectOp, null, loginLock );
          // wait a max of 60 seconds for the login to return before unlocking
          loginLock.WaitOne( 60000, true );
+         validationState = connectResult;
 
          EnableControls( true, true, false );
 
@@ -408,8 +413,8 @@ namespace PreAgentUpgradeChecker.Wz
       }
 
       /// <summary>
-      /// Static and auto-reset: every wait consumes a single signal. A delegate that finishes after
-      /// a timed-out wait leaves the event set, so the next wait returns at once.
+      /// Replaced at each attempt, so a delegate that finishes after a timed-out wait sets an event
+      /// that no later wait uses.
       /// </summary>
       public static AutoResetEvent loginLock = new AutoResetEvent( false );
 

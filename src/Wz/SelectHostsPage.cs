@@ -53,8 +53,8 @@ namespace PreAgentUpgradeChecker.Wz {
             this.mTitle    = Strings.SelectTitle;
             this.mSubtitle = Strings.SelectSubtitle; 
 
-            // A tick box edit marks the cell dirty before the value is committed, so the Next
-            // state is rechecked here on each change.
+            // A tick box edit marks the cell dirty before the value is committed, so the edit is
+            // committed and the Next state rechecked here on each change.
             mHostsGridView.CurrentCellDirtyStateChanged += new EventHandler(HostList_CurrentCellDirtyStateChanged);
             mNameCol.DefaultImage = Images.Host;
             mSelectedCol.HeaderCheckBoxStateChanging += new System.EventHandler<VMware.CustomControls.GridViewEx.Columns.CheckBoxStateChangingEventArgs>(HostList_HeaderCheckBoxStateChanged);
@@ -95,6 +95,7 @@ namespace PreAgentUpgradeChecker.Wz {
 
         private void HostList_CurrentCellDirtyStateChanged(object sender, EventArgs r)
         {
+            mHostsGridView.CommitEdit(DataGridViewDataErrorContexts.Commit);
             // Both null and a zero-length array disable Next.
             if (Selection != null && Selection.Length > 0)
                 mWizard.NextEnabled = true;

@@ -39,8 +39,8 @@ namespace VMware.CustomControls.GridViewEx
       }
 
       /// <summary>
-      /// A tick is pushed to the bound item at once and the dirty-state event raised, as a page
-      /// that rechecks its selection on that event expects (Mono marks no tick box dirty).
+      /// A tick raises the dirty-state event before its edit is committed, as .NET's grid does and
+      /// Mono's does not; the edit is committed when the cell is left, or by a handler of the event.
       /// </summary>
       protected override void OnCellMouseUp( DataGridViewCellMouseEventArgs e )
       {
@@ -49,10 +49,6 @@ namespace VMware.CustomControls.GridViewEx
               !( this[e.ColumnIndex, e.RowIndex] is DataGridViewCheckBoxCell ) ) {
             return;
          }
-         DataGridViewCell cell = this[e.ColumnIndex, e.RowIndex];
-         object item = Rows[e.RowIndex].DataBoundItem;
-         TypeDescriptor.GetProperties( item )[cell.OwningColumn.DataPropertyName].SetValue( item, cell.EditedFormattedValue );
-         CommitEdit( DataGridViewDataErrorContexts.Commit );
          OnCurrentCellDirtyStateChanged( EventArgs.Empty );
          Invalidate();
       }

@@ -30,19 +30,20 @@ namespace PreAgentUpgradeChecker.Utils.Threading
          }
          ThreadPool.QueueUserWorkItem( ( item ) =>
          {
-            // Exceptions from workItem are swallowed, so done still runs after a failure and has
-            // no way to see the error.
+            // done receives workItem's result, or the exception it threw.
+            object state;
             try
             {
-               workItem();
+               state = workItem();
             }
-            catch ( Exception )
+            catch ( Exception e )
             {
+               state = e;
             }
             if ( done != null )
             {
                // Send blocks this pool thread until done finishes on the context thread.
-               context.Send( done, null );
+               context.Send( done, state );
             }
          } );
       }
@@ -67,16 +68,18 @@ namespace PreAgentUpgradeChecker.Utils.Threading
          }
          ThreadPool.QueueUserWorkItem( ( item ) =>
          {
+            object state;
             try
             {
-               workItem();
+               state = workItem();
             }
-            catch ( Exception )
+            catch ( Exception e )
             {
+               state = e;
             }
             if ( done != null )
             {
-               context.Send( done, null );
+               context.Send( done, state );
             }
             // Signalled only after done has returned, so a waiter on lockResource sees done's
             // effects.
