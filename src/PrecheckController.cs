@@ -66,7 +66,7 @@ namespace PreAgentUpgradeChecker
 
       AgentPreUpgradeWz mWizard = new AgentPreUpgradeWz();
       WelcomePage mWelcomePage = new WelcomePage();
-      SelectModePage mSelectMogePage = new SelectModePage();
+      SelectModePage mSelectModePage = new SelectModePage();
       SelectHostsPage mSelectHostsPage = new SelectHostsPage();
       RunPage mRunPage = new RunPage();
       ResultsPage mResultsPage = new ResultsPage();
@@ -121,9 +121,9 @@ namespace PreAgentUpgradeChecker
 
 
          // select the type of scan to perform
-         mSelectMogePage.PageActive += new EventHandler(SelectModePage_PageActive);
-         mSelectMogePage.PageDeActive += new EventHandler(SelectModePage_PageDeActive);
-         mSelectMogePage.ScanTypeChanged += new SelectModePage.ScanTypeChangeHandler(
+         mSelectModePage.PageActive += new EventHandler(SelectModePage_PageActive);
+         mSelectModePage.PageDeActive += new EventHandler(SelectModePage_PageDeActive);
+         mSelectModePage.ScanTypeChanged += new SelectModePage.ScanTypeChangeHandler(
             selectModePage_OnScanTypeChanged);
 
          // select the subset of hosts to be members for a particular scan
@@ -149,7 +149,7 @@ namespace PreAgentUpgradeChecker
          /// 
          mWizard.AddPage(mWelcomePage);
          mWizard.AddPage(mDbConnectionPage);
-         mWizard.AddPage(mSelectMogePage);
+         mWizard.AddPage(mSelectModePage);
          mWizard.AddPage(mSelectHostsPage);
          mWizard.AddPage(mRunPage);
          mWizard.AddPage(mResultsPage);
@@ -285,7 +285,7 @@ namespace PreAgentUpgradeChecker
       void SelectModePage_PageActive(object sender, EventArgs e)
       {
          // do not need to callback the pageactive anymore.  Keep the DSN for future wizard runs.
-         mSelectMogePage.PageActive -= new EventHandler(SelectModePage_PageActive);
+         mSelectModePage.PageActive -= new EventHandler(SelectModePage_PageActive);
 
          mSelectedHostsList = mAllHostsList;
          mSelectHostsPage.SetHostList(mAllHostsList);
@@ -297,11 +297,11 @@ namespace PreAgentUpgradeChecker
       void SelectModePage_PageDeActive(object sender, EventArgs e)
       {
       }
-      void selectModePage_OnScanTypeChanged(object sender, EventArgs sctype)
+      void selectModePage_OnScanTypeChanged(object sender, EventArgs e)
       {
          // AllHosts scans every host, so the host-selection page is skipped; any other type
          // reopens it through ResetThread.
-         if (mSelectMogePage.SelectedType == SelectModePage.ScanType.AllHosts)
+         if (mSelectModePage.SelectedType == SelectModePage.ScanType.AllHosts)
          {
             mSelectedHostsList = mAllHostsList;
             mWizard.SkipPage(mSelectHostsPage);

@@ -85,7 +85,7 @@ namespace PreAgentUpgradeChecker.Tests
       {
          PrecheckController controller = new PrecheckController( new CommandLine( new string[0] ) );
          AgentPreUpgradeWz wizard = Field<AgentPreUpgradeWz>( controller, "mWizard" );
-         SelectModePage modePage = Field<SelectModePage>( controller, "mSelectMogePage" );
+         SelectModePage modePage = Field<SelectModePage>( controller, "mSelectModePage" );
          SelectHostsPage hostsPage = Field<SelectHostsPage>( controller, "mSelectHostsPage" );
          PrecheckController.mAllHostsListPublic = new HostInfo[] { new HostInfo { Name = "h", ClusterName = "" } };
          wizard.AddPages();

@@ -63,7 +63,7 @@ namespace PreAgentUpgradeChecker.Wz
         /// Both radio buttons feed this handler, so one switch raises the event twice, once for the
         /// unchecked button and once for the checked one.
         /// </summary>
-        private void OnScanTypeChanged(object sender, EventArgs sctype)
+        private void OnScanTypeChanged(object sender, EventArgs e)
         {
             if (this.scanTypeChanged != null)
             {
@@ -147,7 +147,7 @@ namespace PreAgentUpgradeChecker.Wz
             this.PerformLayout();
 	    }
 	    
-        public delegate void ScanTypeChangeHandler(object sender, EventArgs sctype);
+        public delegate void ScanTypeChangeHandler(object sender, EventArgs e);
 
 
         public enum ScanType
