@@ -68,10 +68,10 @@ namespace PreAgentUpgradeChecker {
 
       public int Capacity {
          get {
-            return mThreadPool.Capactity;
+            return mThreadPool.Capacity;
          }
          set {
-            mThreadPool.Capactity = value;
+            mThreadPool.Capacity = value;
          }
       }
 

@@ -73,7 +73,7 @@ namespace PreAgentUpgradeChecker.Utils.Threading
       /// <summary>
       /// threadpool capacity
       /// </summary>
-      public int Capactity
+      public int Capacity
       {
          get
          {
