@@ -62,7 +62,7 @@ namespace PreAgentUpgradeChecker
       /// Passed to PrecheckRunner as the pool size; "maxthreads" on the command line replaces it
       /// when it parses as an integer.
       /// </summary>
-      int mThreadPoolSize = 300;
+      int mThreadPoolSize = PrecheckRunner.DEFAULT_MAX_THREAD_POOL_SIZE;
 
       AgentPreUpgradeWz mWizard = new AgentPreUpgradeWz();
       WelcomePage mWelcomePage = new WelcomePage();

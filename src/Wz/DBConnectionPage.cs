@@ -390,12 +390,12 @@ namespace PreAgentUpgradeChecker.Wz
                {
                   // No managed hosts is reported with its own return code and no dialog. Any other
                   // listing error is shown to the user and recorded as -1001.
-                  PrecheckController.mCurrentReturnCodePublic = -1003;
+                  PrecheckController.mCurrentReturnCodePublic = PrecheckController.RCODE_TOOL_NOHOSTS;
                }
                else
                {
                   Dialogs.ShowMessage( e.Message, Strings.FormVpxConnect_Error_Caption );
-                  PrecheckController.mCurrentReturnCodePublic = -1001;
+                  PrecheckController.mCurrentReturnCodePublic = PrecheckController.RCODE_TOOL_FAILED;
                }
                Global.Log.Trace( "Error occured when listing hosts connected to VC " + e );
                validationState = PageValidationResult.FAILURE;
