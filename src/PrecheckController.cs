@@ -81,11 +81,11 @@ namespace PreAgentUpgradeChecker
       public static IVCenterInfo vCenterApi { get { return vcApi; } }
       // Continuation of vcApi connection.  It does the per host configuring and parameter fetching
       static IPrecheckApi mApi;
-      public static IPrecheckApi mApiPublic { get { return mApi; } }
+      public static IPrecheckApi Api { get { return mApi; } }
 
       // Objects specific to the wizard flow
       static IList<HostInfo> mAllHostsList = null;
-      static public IList<HostInfo> mAllHostsListPublic { get { return mAllHostsList; } set { mAllHostsList = value; } }
+      static public IList<HostInfo> AllHostsList { get { return mAllHostsList; } set { mAllHostsList = value; } }
       IList<HostInfo> mSelectedHostsList;
       /// <summary>
       /// Snapshot of the host names from the last completed run; RunPage_PageActive compares
@@ -95,7 +95,7 @@ namespace PreAgentUpgradeChecker
       PrecheckRunner mRunner;
 
       PreAgentUpgradeChecker.Wz.DBConnectionPage mDbConnectionPage;
-      public static int mCurrentReturnCodePublic { get { return mCurrentReturnCode; } set { mCurrentReturnCode = value; } }
+      public static int CurrentReturnCode { get { return mCurrentReturnCode; } set { mCurrentReturnCode = value; } }
 
       public PrecheckController(VirtualInfrastructure.Utils.CommandLine commandLine)
       {

@@ -25,7 +25,7 @@ namespace PreAgentUpgradeChecker.Tests
          DB64Bit.StartDB64Accessor();
          PrecheckController controller = new PrecheckController( new CommandLine( new string[0] ) );
          SetField( typeof( PrecheckController ), "mApi", new PreAgentUpgradeImpl() );
-         PrecheckController.mAllHostsListPublic = null;
+         PrecheckController.AllHostsList = null;
          DBConnectionPage page = Field<DBConnectionPage>( controller, "mDbConnectionPage" );
          Call( controller, "SelectDBConnection_PageActive", page, null );
          return page;
@@ -42,7 +42,7 @@ namespace PreAgentUpgradeChecker.Tests
          // A signal left by an earlier attempt's worker does not end this attempt's wait.
          DBConnectionPage.loginLock.Set();
          Assert.Equal( PageValidationResult.SUCCESS, mPage.ValidateData() );
-         Assert.Equal( 6, PrecheckController.mAllHostsListPublic.Count );
+         Assert.Equal( 6, PrecheckController.AllHostsList.Count );
       }
 
       [Fact]
@@ -89,7 +89,7 @@ namespace PreAgentUpgradeChecker.Tests
          mPage.Dsn = "64-bit: vcdb_win";
          mPage.PopulateWinCredentials();
          Assert.Equal( PageValidationResult.SUCCESS, mPage.ValidateData() );
-         Assert.Equal( 6, PrecheckController.mAllHostsListPublic.Count );
+         Assert.Equal( 6, PrecheckController.AllHostsList.Count );
       }
 
       [Fact]
@@ -128,7 +128,7 @@ namespace PreAgentUpgradeChecker.Tests
             mPage.UserName = "vcuser";
             mPage.Password = "vcpassword";
             Assert.Equal( PageValidationResult.FAILURE, mPage.ValidateData() );
-            Assert.Equal( PrecheckController.RCODE_TOOL_NOHOSTS, PrecheckController.mCurrentReturnCodePublic );
+            Assert.Equal( PrecheckController.RCODE_TOOL_NOHOSTS, PrecheckController.CurrentReturnCode );
          }
          finally
          {

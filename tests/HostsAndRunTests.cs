@@ -57,7 +57,7 @@ namespace PreAgentUpgradeChecker.Tests
          IList<HostInfo> hosts = mApi.GetHostList();
          PrecheckController controller = Run( hosts );
 
-         Assert.Equal( PrecheckController.RCODE_TOOL_RETURNED_ERRORS_ON_HOST, PrecheckController.mCurrentReturnCodePublic );
+         Assert.Equal( PrecheckController.RCODE_TOOL_RETURNED_ERRORS_ON_HOST, PrecheckController.CurrentReturnCode );
          Assert.Equal( HostStatus.Success, Host( hosts, "esx01" ).Status );
          Assert.Equal( HostStatus.PrecheckFail, Host( hosts, "esx03" ).Status );
          Assert.Equal( HostStatus.ConnectionFail, Host( hosts, "esx06" ).Status );
@@ -76,7 +76,7 @@ namespace PreAgentUpgradeChecker.Tests
       {
          IList<HostInfo> hosts = mApi.GetHostList();
          Run( new List<HostInfo> { Host( hosts, "esx01" ), Host( hosts, "esx04" ) } );
-         Assert.Equal( PrecheckController.RCODE_TOOL_HOSTS_GOOD, PrecheckController.mCurrentReturnCodePublic );
+         Assert.Equal( PrecheckController.RCODE_TOOL_HOSTS_GOOD, PrecheckController.CurrentReturnCode );
 
          HostInfo refused = Host( hosts, "esx05" );
          refused.Password = "wrong";

@@ -87,7 +87,7 @@ namespace PreAgentUpgradeChecker.Tests
          AgentPreUpgradeWz wizard = Field<AgentPreUpgradeWz>( controller, "mWizard" );
          SelectModePage modePage = Field<SelectModePage>( controller, "mSelectModePage" );
          SelectHostsPage hostsPage = Field<SelectHostsPage>( controller, "mSelectHostsPage" );
-         PrecheckController.mAllHostsListPublic = new HostInfo[] { new HostInfo { Name = "h", ClusterName = "" } };
+         PrecheckController.AllHostsList = new HostInfo[] { new HostInfo { Name = "h", ClusterName = "" } };
          wizard.AddPages();
 
          Call( controller, "SelectModePage_PageActive", modePage, null );

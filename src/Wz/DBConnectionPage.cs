@@ -324,12 +324,12 @@ namespace PreAgentUpgradeChecker.Wz
          PageValidationResult connectResult = PageValidationResult.FAILURE;
          RunItemDelegate connectOp = delegate
          {
-            PrecheckController.mApiPublic.Init( precheckLocation, PrecheckController.Locale );
+            PrecheckController.Api.Init( precheckLocation, PrecheckController.Locale );
             // A DSN configured for Windows authentication always connects with Windows
             // credentials, whichever radio button is checked.
             if ( UseWindowsLogon || IsWinAuthDsn( DBConnectionInfo.DbDsn ) == true )
             {
-               PrecheckController.mApiPublic.ConnectToDbWithWindowsCredentials( DBConnectionInfo.DbDsn );
+               PrecheckController.Api.ConnectToDbWithWindowsCredentials( DBConnectionInfo.DbDsn );
             }
             else if ( UseVCLogon == true )
             {
@@ -339,14 +339,14 @@ namespace PreAgentUpgradeChecker.Wz
                {
                   useSSLCerts = true;
                }
-               PrecheckController.mApiPublic.ConnectToDbWithVCCredentials( DBConnectionInfo.DbDsn,
+               PrecheckController.Api.ConnectToDbWithVCCredentials( DBConnectionInfo.DbDsn,
                                                                         DBConnectionInfo.DbUserName,
                                                                         DBConnectionInfo.DbPassword,
                                                                         useSSLCerts );
             }
             else if ( UseUserLogon == true)
             {
-               PrecheckController.mApiPublic.ConnectToDb( DBConnectionInfo.DbDsn,
+               PrecheckController.Api.ConnectToDb( DBConnectionInfo.DbDsn,
                                                    DBConnectionInfo.DbUserName,
                                                    DBConnectionInfo.DbPassword );
             }
@@ -380,7 +380,7 @@ namespace PreAgentUpgradeChecker.Wz
             DisableMessageStatus();
             try
             {
-               PrecheckController.mAllHostsListPublic = PrecheckController.mApiPublic.GetHostList();
+               PrecheckController.AllHostsList = PrecheckController.Api.GetHostList();
                validationState = PageValidationResult.SUCCESS;
             }
             catch ( Exception e )
@@ -390,12 +390,12 @@ namespace PreAgentUpgradeChecker.Wz
                {
                   // No managed hosts is reported with its own return code and no dialog. Any other
                   // listing error is shown to the user and recorded as -1001.
-                  PrecheckController.mCurrentReturnCodePublic = PrecheckController.RCODE_TOOL_NOHOSTS;
+                  PrecheckController.CurrentReturnCode = PrecheckController.RCODE_TOOL_NOHOSTS;
                }
                else
                {
                   Dialogs.ShowMessage( e.Message, Strings.FormVpxConnect_Error_Caption );
-                  PrecheckController.mCurrentReturnCodePublic = PrecheckController.RCODE_TOOL_FAILED;
+                  PrecheckController.CurrentReturnCode = PrecheckController.RCODE_TOOL_FAILED;
                }
                Global.Log.Trace( "Error occured when listing hosts connected to VC " + e );
                validationState = PageValidationResult.FAILURE;
