@@ -43,7 +43,7 @@ namespace PreAgentUpgradeChecker {
          lock ( _rand ) {
             // Each octet falls in 0 to 127 because the upper bound of Next is exclusive.
             str = string.Format("{0}.{1}.{2}.{3}", _rand.Next(128), _rand.Next(128),
-               _rand.Next(128).ToString(),_rand.Next(128));
+               _rand.Next(128),_rand.Next(128));
          }
 
          return str;

@@ -424,8 +424,7 @@ namespace PreAgentUpgradeChecker
       }
       void PrepareRunner()
       {
-         string locale_path = AgentLocation;
-         mRunner = new PrecheckRunner(mApi, mSelectedHostsList, locale_path, mThreadPoolSize);
+         mRunner = new PrecheckRunner(mApi, mSelectedHostsList, AgentLocation, mThreadPoolSize);
 
          mRunner.StatusChanged += new PrecheckRunner.StatusChangedEventHandler(Runner_StatusChanged);
          mRunner.Done += new EventHandler(Runner_Done);
@@ -527,7 +526,7 @@ namespace PreAgentUpgradeChecker
          // Moved from the vCenterInfo class since I don't want it to have any knowledge
          // of the Agent story.
          mApi = new PreAgentUpgradeImpl();
-         _mainForm = (Form)mWizard;
+         _mainForm = mWizard;
          using (AgentUpgradeDlg dlg = new AgentUpgradeDlg(mApi, AgentLocation, Locale))
          {
             dlg.ShowDialog();

@@ -67,10 +67,8 @@ namespace PreAgentUpgradeChecker.Wz
          {
             // Trims the name used in the failure message to 20 characters plus "...", so a
             // 25-character login shows as its first 20 characters followed by "...".
-            string sname = ( UserName.Length > 20 ) ?
+            return ( UserName.Length > 20 ) ?
                UserName.Substring( 0, 20 ) + "..." : UserName;
-
-            return sname;
          }
       }
 
@@ -406,10 +404,8 @@ namespace PreAgentUpgradeChecker.Wz
 
       private bool SetEncryptionType()
       {
-         bool bResult = false;
          string errorMsg = "";
-         bResult = PrecheckController.vCenterApi.QueryVCEncryptiontype(InstalledVCVersion,ref encryption, ref errorMsg );
-         return bResult;
+         return PrecheckController.vCenterApi.QueryVCEncryptiontype(InstalledVCVersion,ref encryption, ref errorMsg );
       }
 
       /// <summary>

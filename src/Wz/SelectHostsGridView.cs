@@ -27,11 +27,10 @@ namespace PreAgentUpgradeChecker.Wz
                 DataGridViewCell cell = this[e.ColumnIndex, e.RowIndex];
                 if (cell is GridViewExCheckBoxCell && this.SelectedRows.Count > 1)
                 {
-                    GridViewExCheckBoxCell c = cell as GridViewExCheckBoxCell;
                     // The clicked cell is toggled afterwards by the base handler, so the other
                     // selected rows receive the inverse of its current value to end in the same
                     // state.
-                    bool selected = (bool)c.Value;
+                    bool selected = (bool)cell.Value;
                     foreach (DataGridViewRow row in sr)
                     {
                         // Header rows and the clicked row are skipped; the clicked row is left to
@@ -40,7 +39,7 @@ namespace PreAgentUpgradeChecker.Wz
                         {
                             HostItem dataObject = row.DataBoundItem as HostItem;
                             if (dataObject != null)
-                                dataObject.Selected = selected ? false : true;
+                                dataObject.Selected = !selected;
                         }
                     }
                 }

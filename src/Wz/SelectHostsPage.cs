@@ -134,7 +134,7 @@ namespace PreAgentUpgradeChecker.Wz {
                     {
                         // A copy of the running list is taken because the list is cleared and
                         // reused for the next cluster.
-                        this.hostItemBindingGroupList.AddBindingGroup(new BindingGroup<HostItem>(new SortableBindingList<HostItem>(sortableBindingList), "" + lastClusterName));
+                        this.hostItemBindingGroupList.AddBindingGroup(new BindingGroup<HostItem>(new SortableBindingList<HostItem>(sortableBindingList), lastClusterName));
                         sortableBindingList.Clear();
                     }
                     sortableBindingList.Add(item);
@@ -142,7 +142,7 @@ namespace PreAgentUpgradeChecker.Wz {
                 }
                 // This flushes the last cluster. With an empty input it still adds one empty group
                 // named "-1".
-                this.hostItemBindingGroupList.AddBindingGroup(new BindingGroup<HostItem>(new SortableBindingList<HostItem>(sortableBindingList), "" + lastClusterName));
+                this.hostItemBindingGroupList.AddBindingGroup(new BindingGroup<HostItem>(new SortableBindingList<HostItem>(sortableBindingList), lastClusterName));
                 this.mFilterableHostItemBindingList.OriginalList = this.hostItemBindingGroupList;
 
                 {

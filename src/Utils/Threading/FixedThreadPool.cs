@@ -174,12 +174,11 @@ namespace PreAgentUpgradeChecker.Utils.Threading
             }
             catch ( Exception e )
             {
-               Exception ex = e;
                // A failing item does not end the worker; the exception is shown on the context
                // thread and the loop continues.
                _context.Post( o =>
                {
-                  Dialogs.ShowException( ex );
+                  Dialogs.ShowException( e );
                }, null );
             }               
          }
