@@ -170,7 +170,7 @@ namespace PreAgentUpgradeChecker
              PreAgentUpgradeImpl.PathCombine(locale,
              "VMware-agentupgradechecker-error-descriptions-" + locale + ".txt")));
          string exe = PreAgentUpgradeImpl.PathCombine(sourcePath, "vmware-agentupgradechecker");
-         string dll = PreAgentUpgradeImpl.PathCombine(sourcePath, "vmware-agentupgradechecker.sig");
+         string sig = PreAgentUpgradeImpl.PathCombine(sourcePath, "vmware-agentupgradechecker.sig");
          string report_css = PreAgentUpgradeImpl.PathCombine(sourcePath,
              "VMware-agentupgradechecker-report-template.css");
          string host_css = PreAgentUpgradeImpl.PathCombine(sourcePath,
@@ -183,7 +183,7 @@ namespace PreAgentUpgradeChecker
              "VMware-agentupgradechecker-error-descriptions-" + locale + ".txt")));
          string new_exe = PreAgentUpgradeImpl.PathCombine(destPath,
              "vmware-agentupgradechecker");
-         string new_dll = PreAgentUpgradeImpl.PathCombine(destPath,
+         string new_sig = PreAgentUpgradeImpl.PathCombine(destPath,
              "vmware-agentupgradechecker.sig");
          string new_report_css = PreAgentUpgradeImpl.PathCombine(destPath,
              "VMware-agentupgradechecker-report-template.css");
@@ -209,8 +209,8 @@ namespace PreAgentUpgradeChecker
             System.IO.File.SetAttributes(new_message_file, System.IO.FileAttributes.Normal);
             System.IO.File.Copy(exe, new_exe, true);
             System.IO.File.SetAttributes(new_exe, System.IO.FileAttributes.Normal);
-            System.IO.File.Copy(dll, new_dll, true);
-            System.IO.File.SetAttributes(new_dll, System.IO.FileAttributes.Normal);
+            System.IO.File.Copy(sig, new_sig, true);
+            System.IO.File.SetAttributes(new_sig, System.IO.FileAttributes.Normal);
             System.IO.File.Copy(report_css, new_report_css, true);
             System.IO.File.SetAttributes(new_report_css, System.IO.FileAttributes.Normal);
             System.IO.File.Copy(host_css, new_host_css, true);
@@ -560,13 +560,13 @@ namespace PreAgentUpgradeChecker
       void ParseCommandLine()
       {
          /// Parse the thread pool size setting
-         string sTimeout = mCommandLine.GetFirstValue("maxthreads");
+         string sMaxThreads = mCommandLine.GetFirstValue("maxthreads");
 
          int iTemp;
 
-         if (String.IsNullOrEmpty(sTimeout) == false)
+         if (String.IsNullOrEmpty(sMaxThreads) == false)
          {
-            if (int.TryParse(sTimeout, out iTemp))
+            if (int.TryParse(sMaxThreads, out iTemp))
             {
                mThreadPoolSize = iTemp;
             }

@@ -93,7 +93,7 @@ namespace PreAgentUpgradeChecker.Wz {
 
         #region Events
 
-        private void HostList_CurrentCellDirtyStateChanged(object sender, EventArgs r)
+        private void HostList_CurrentCellDirtyStateChanged(object sender, EventArgs e)
         {
             mHostsGridView.CommitEdit(DataGridViewDataErrorContexts.Commit);
             // Both null and a zero-length array disable Next.
@@ -238,7 +238,7 @@ namespace PreAgentUpgradeChecker.Wz {
 
         #region ColExpansion
 
-        private void gridViewEx1_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
+        private void mHostsGridView_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             // A double click on a host row does nothing; only a group header toggles the row
             // selection of its members.
@@ -359,7 +359,7 @@ namespace PreAgentUpgradeChecker.Wz {
             this.mHostsGridView.SelectedRowBackgroundColorActive = System.Drawing.Color.FromArgb(((int)(((byte)(176)))), ((int)(((byte)(196)))), ((int)(((byte)(222)))));
             this.mHostsGridView.SelectedRowBackgroundColorInactive = System.Drawing.Color.FromArgb(((int)(((byte)(235)))), ((int)(((byte)(240)))), ((int)(((byte)(247)))));
             this.mHostsGridView.SortColumnBackgroundColor = System.Drawing.Color.FromArgb(((int)(((byte)(245)))), ((int)(((byte)(245)))), ((int)(((byte)(245)))));
-            this.mHostsGridView.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.gridViewEx1_CellMouseDoubleClick);
+            this.mHostsGridView.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.mHostsGridView_CellMouseDoubleClick);
             // 
             // hostItemBindingSource
             // 
