@@ -464,7 +464,7 @@ namespace PreAgentUpgradeChecker.Wz
 
       public void PopulateVCCredentials()
       {
-         string vcSvrName = "";
+         string vcDsn = "";
          string vcDbUserName = "";
          string vcPassword = "";
          object vcPasswordBlob = new object();
@@ -483,7 +483,7 @@ namespace PreAgentUpgradeChecker.Wz
                DisplayGenericStatus( Strings.DBConnectionPage_VCNotInstalled);
                RestoreDefaults();
             }
-            else if ( PrecheckController.vCenterApi.QueryVCDsnInfo( ref vcSvrName,
+            else if ( PrecheckController.vCenterApi.QueryVCDsnInfo( ref vcDsn,
                                                                  ref vcDbUserName,
                                                                  ref vcPasswordBlob,
                                                                  ref vcPassword ) == false )
@@ -491,7 +491,7 @@ namespace PreAgentUpgradeChecker.Wz
                DisplayGenericStatus( Strings.DBConnectionPage_DbRegCorrupted );
                RestoreDefaults();
             }
-            else if ( IsSystemDsn( vcSvrName ) == false )
+            else if ( IsSystemDsn( vcDsn ) == false )
             {
                DisplayGenericStatus( Strings.DBConnectionPage_VCDsnRemoved );
                RestoreDefaults();
@@ -500,7 +500,7 @@ namespace PreAgentUpgradeChecker.Wz
             {
                // IsSystemDsn has just confirmed the name is in the list, so this index is a real
                // DSN entry, never -1.
-               i = dsnComboBox.FindStringExact( vcSvrName.Trim(), -1 );
+               i = dsnComboBox.FindStringExact( vcDsn.Trim(), -1 );
                dsnComboBox.SelectedIndex = i;
 
                // Reassigning Dsn from the current selection runs the setter's search again and
